@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Media;
 using GSensorSDK;
+using ScreenOrientation = GSensorSDK.ScreenOrientation;
 
 namespace SensorDemoNET35
 {
