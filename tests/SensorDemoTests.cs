@@ -1,0 +1,176 @@
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace SensorDemoNET35.Tests
+{
+    public class SensorDemoTests
+    {
+        /// <summary>Standard input for the G-sensor stand-in, fed one line at a time.</summary>
+        class Feed : TextReader
+        {
+            public readonly BlockingCollection<string> Lines = new BlockingCollection<string>();
+
+            public override string ReadLine()
+            {
+                return Lines.Take();
+            }
+        }
+
+        /// <summary>Creates and shows the form as Program does, runs the test and closes it.</summary>
+        static void WithForm(Action<SensorDemo, Feed> test)
+        {
+            Feed feed = new Feed();
+            Console.SetIn(feed);
+            Exception error = null;
+            ThreadExceptionEventHandler handler = (s, e) => error = e.Exception;
+            Application.ThreadException += handler;
+            SensorDemo form = new SensorDemo();
+            try
+            {
+                form.Show();
+                test(form, feed);
+            }
+            finally
+            {
+                if (!form.IsDisposed) form.Close();
+                Application.ThreadException -= handler;
+            }
+            Assert.Null(error);
+        }
+
+        static void Click(Control control)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(control, new object[] { EventArgs.Empty });
+        }
+
+        static void WaitFor(Func<bool> done)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!done() && watch.ElapsedMilliseconds < 5000)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            Assert.True(done());
+        }
+
+        static bool SameImage(Image shown, Bitmap expected)
+        {
+            Bitmap bitmap = (Bitmap)shown;
+            if (bitmap.Size != expected.Size) return false;
+            for (int x = 0; x < bitmap.Width; x++)
+                for (int y = 0; y < bitmap.Height; y++)
+                    if (bitmap.GetPixel(x, y) != expected.GetPixel(x, y)) return false;
+            return true;
+        }
+
+        static Bitmap Paint(Control box)
+        {
+            Bitmap bitmap = new Bitmap(box.Width, box.Height);
+            using (Graphics g = Graphics.FromImage(bitmap))
+            {
+                typeof(Control).GetMethod("OnPaint", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(box, new object[] { new PaintEventArgs(g, box.ClientRectangle) });
+            }
+            return bitmap;
+        }
+
+        [Fact]
+        public void Start_ShowsReadingDarkStripAndButtons()
+        {
+            WithForm((form, feed) =>
+            {
+                Assert.NotNull(form.Icon);
+                Assert.Equal("Top", form.Controls["lblOrientation"].Text);
+                Assert.True(SameImage(((PictureBox)form.Controls["pbxPower"]).Image, Resources.saber_off));
+                PictureBox play = (PictureBox)form.Controls["userPictureBox1"];
+                PictureBox exit = (PictureBox)form.Controls["userPictureBox2"];
+                Assert.True(SameImage(play.Image, Resources.button_large));
+                Assert.True(SameImage(exit.Image, Resources.button_large));
+                Assert.Equal("Play", play.Text);
+                Assert.Equal("Exit", exit.Text);
+            });
+        }
+
+        [Fact]
+        public void BladeClick_SwitchesStripOnAndOff()
+        {
+            WithForm((form, feed) =>
+            {
+                PictureBox strip = (PictureBox)form.Controls["pbxPower"];
+                Click(strip);
+                Assert.True(SameImage(strip.Image, Resources.saber_blue));
+                Click(strip);
+                Assert.True(SameImage(strip.Image, Resources.saber_off));
+            });
+        }
+
+        [Fact]
+        public void Tilt_ShowsReadingWithBladeOffAndOn()
+        {
+            WithForm((form, feed) =>
+            {
+                Control label = form.Controls["lblOrientation"];
+                feed.Lines.Add("FaceUp");
+                WaitFor(() => label.Text == "FaceUp");
+                Click(form.Controls["pbxPower"]);
+                feed.Lines.Add("Bottom");
+                WaitFor(() => label.Text == "Bottom");
+            });
+        }
+
+        [Fact]
+        public void PlayClick_StartsAndStopsTheme()
+        {
+            WithForm((form, feed) =>
+            {
+                FieldInfo music = typeof(SensorDemo).GetField("music", BindingFlags.NonPublic | BindingFlags.Instance);
+                Click(form.Controls["userPictureBox1"]);
+                Assert.Equal("On", music.GetValue(form).ToString());
+                Click(form.Controls["userPictureBox1"]);
+                Assert.Equal("Off", music.GetValue(form).ToString());
+            });
+        }
+
+        [Fact]
+        public void ExitClick_ClosesForm()
+        {
+            WithForm((form, feed) =>
+            {
+                Click(form.Controls["pbxPower"]);
+                Click(form.Controls["userPictureBox1"]);
+                Click(form.Controls["userPictureBox2"]);
+                Assert.True(form.IsDisposed);
+            });
+        }
+
+        [Fact]
+        public void ButtonPaint_DrawsWhiteSymbolOrText()
+        {
+            WithForm((form, feed) =>
+            {
+                Control play = form.Controls["userPictureBox1"];
+                Control exit = form.Controls["userPictureBox2"];
+                Assert.Equal(Color.White.ToArgb(), Paint(play).GetPixel(25, 25).ToArgb());
+                Assert.Equal(Color.White.ToArgb(), Paint(exit).GetPixel(25, 25).ToArgb());
+
+                play.Text = "MMM";
+                play.ForeColor = Color.Red;
+                Bitmap text = Paint(play);
+                bool red = false;
+                for (int x = 0; x < text.Width; x++)
+                    for (int y = 0; y < text.Height; y++)
+                        red |= text.GetPixel(x, y).ToArgb() == Color.Red.ToArgb();
+                Assert.True(red);
+            });
+        }
+    }
+}
