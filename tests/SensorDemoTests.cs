@@ -45,10 +45,16 @@ namespace SensorDemoNET35.Tests
             Assert.Null(error);
         }
 
+        /// <summary>Calls one of Control's protected On... methods, as the window system does.</summary>
+        static void Raise(Control control, string method, EventArgs e)
+        {
+            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(control, new object[] { e });
+        }
+
         static void Click(Control control)
         {
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(control, new object[] { EventArgs.Empty });
+            Raise(control, "OnClick", EventArgs.Empty);
         }
 
         static void WaitFor(Func<bool> done)
@@ -77,8 +83,7 @@ namespace SensorDemoNET35.Tests
             Bitmap bitmap = new Bitmap(box.Width, box.Height);
             using (Graphics g = Graphics.FromImage(bitmap))
             {
-                typeof(Control).GetMethod("OnPaint", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(box, new object[] { new PaintEventArgs(g, box.ClientRectangle) });
+                Raise(box, "OnPaint", new PaintEventArgs(g, box.ClientRectangle));
             }
             return bitmap;
         }
