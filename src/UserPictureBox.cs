@@ -224,11 +224,11 @@ namespace SensorDemoNET35
         {
             g.DrawRectangle(new Pen(Color.White, 1),
                             x - 7, y - 7,
-                            symbolSize - 2, symbolSize - 2);
+                            symbolSize / 2 - 2, symbolSize / 2 - 2);
 
             g.FillRectangle(new SolidBrush(Color.White),
                             new Rectangle(x - 7, y + 4,
-                                          symbolSize - 2, 3));
+                                          symbolSize / 2 - 2, 3));
         }
 
         private void drawExit(int x, int y, Graphics g)

@@ -167,6 +167,18 @@ namespace SensorDemoNET35.Tests
                 Assert.Equal(Color.White.ToArgb(), Paint(play).GetPixel(25, 25).ToArgb());
                 Assert.Equal(Color.White.ToArgb(), Paint(exit).GetPixel(25, 25).ToArgb());
 
+                play.Text = "Minimize";
+                Bitmap minimize = Paint(play);
+                int left = play.Width, right = 0;
+                for (int x = 0; x < minimize.Width; x++)
+                    for (int y = 0; y < minimize.Height; y++)
+                        if (minimize.GetPixel(x, y).ToArgb() == Color.White.ToArgb())
+                        {
+                            left = Math.Min(left, x);
+                            right = Math.Max(right, x);
+                        }
+                Assert.InRange(left + right, play.Width - 2, play.Width);
+
                 play.Text = "MMM";
                 play.ForeColor = Color.Red;
                 Bitmap text = Paint(play);
