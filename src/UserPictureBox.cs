@@ -76,10 +76,11 @@ namespace SensorDemoNET35
                         // Example: a client area 100 wide with text measuring 40 puts the text at
                         // x = 30.
                         SizeF textLen = e.Graphics.MeasureString(this.Text, this.Font);
-                        e.Graphics.DrawString(this.Text, this.Font,
-                                new SolidBrush(this.ForeColor),
-                                (this.ClientSize.Width - textLen.Width) / 2,
-                                (this.ClientSize.Height - textLen.Height) / 2);
+                        using (SolidBrush brush = new SolidBrush(this.ForeColor))
+                            e.Graphics.DrawString(this.Text, this.Font,
+                                    brush,
+                                    (this.ClientSize.Width - textLen.Width) / 2,
+                                    (this.ClientSize.Height - textLen.Height) / 2);
                         break;
                 }
             }
