@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -88,6 +90,20 @@ namespace SensorDemoNET35.Tests
             return bitmap;
         }
 
+        /// <summary>The x of each column that holds at least one pixel of the colour.</summary>
+        static List<int> ColumnsWith(Bitmap bitmap, Color color)
+        {
+            List<int> columns = new List<int>();
+            for (int x = 0; x < bitmap.Width; x++)
+                for (int y = 0; y < bitmap.Height; y++)
+                    if (bitmap.GetPixel(x, y).ToArgb() == color.ToArgb())
+                    {
+                        columns.Add(x);
+                        break;
+                    }
+            return columns;
+        }
+
         [Fact]
         public void Start_ShowsReadingDarkStripAndButtons()
         {
@@ -168,25 +184,12 @@ namespace SensorDemoNET35.Tests
                 Assert.Equal(Color.White.ToArgb(), Paint(exit).GetPixel(25, 25).ToArgb());
 
                 play.Text = "Minimize";
-                Bitmap minimize = Paint(play);
-                int left = play.Width, right = 0;
-                for (int x = 0; x < minimize.Width; x++)
-                    for (int y = 0; y < minimize.Height; y++)
-                        if (minimize.GetPixel(x, y).ToArgb() == Color.White.ToArgb())
-                        {
-                            left = Math.Min(left, x);
-                            right = Math.Max(right, x);
-                        }
-                Assert.InRange(left + right, play.Width - 2, play.Width);
+                List<int> minimize = ColumnsWith(Paint(play), Color.White);
+                Assert.InRange(minimize.Min() + minimize.Max(), play.Width - 2, play.Width);
 
                 play.Text = "MMM";
                 play.ForeColor = Color.Red;
-                Bitmap text = Paint(play);
-                bool red = false;
-                for (int x = 0; x < text.Width; x++)
-                    for (int y = 0; y < text.Height; y++)
-                        red |= text.GetPixel(x, y).ToArgb() == Color.Red.ToArgb();
-                Assert.True(red);
+                Assert.NotEmpty(ColumnsWith(Paint(play), Color.Red));
             });
         }
     }
