@@ -34,8 +34,8 @@ namespace SensorDemoNET35
 		private System.Windows.Forms.Label lblOrientation;
 		private System.Windows.Forms.PictureBox pbxPower;
 		private System.ComponentModel.IContainer components;
-		private UserPictureBox userPictureBox1;
-		private UserPictureBox userPictureBox2;
+		private UserPictureBox pbxPlay;
+		private UserPictureBox pbxExit;
 
 		public SensorDemo()
 		{
@@ -70,10 +70,10 @@ namespace SensorDemoNET35
 			pbxPower.Location = new Point((int)(this.Width/2-18), 0);
 			pbxPower.Image = Resources.saber_off;
 
-			userPictureBox1.Image = Resources.button_large;
-			userPictureBox1.Text = "Play";
-			userPictureBox2.Image = Resources.button_large;
-			userPictureBox2.Text = "Exit";
+			pbxPlay.Image = Resources.button_large;
+			pbxPlay.Text = "Play";
+			pbxExit.Image = Resources.button_large;
+			pbxExit.Text = "Exit";
 
 			lblOrientation.Text = sensor.Orientation.ToString();
 			this.sensor.OrientationChanged += new OrientationChangedHandler(sensor_OrientationChanged);
@@ -134,7 +134,7 @@ namespace SensorDemoNET35
 			}
 		}
 
-		private void button1_Click(object sender, System.EventArgs e)
+		private void pbxPlay_Click(object sender, System.EventArgs e)
 		{
 			switch(music)
 			{
@@ -202,8 +202,8 @@ namespace SensorDemoNET35
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SensorDemo));
 			this.lblOrientation = new System.Windows.Forms.Label();
 			this.pbxPower = new System.Windows.Forms.PictureBox();
-			this.userPictureBox1 = new SensorDemoNET35.UserPictureBox();
-			this.userPictureBox2 = new SensorDemoNET35.UserPictureBox();
+			this.pbxPlay = new SensorDemoNET35.UserPictureBox();
+			this.pbxExit = new SensorDemoNET35.UserPictureBox();
 			this.SuspendLayout();
 			// 
 			// lblOrientation
@@ -223,21 +223,21 @@ namespace SensorDemoNET35
 			this.pbxPower.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
 			this.pbxPower.Click += new System.EventHandler(this.pbxPower_Click);
 			// 
-			// userPictureBox1
+			// pbxPlay
 			// 
-			this.userPictureBox1.Location = new System.Drawing.Point(187, 267);
-			this.userPictureBox1.Name = "userPictureBox1";
-			this.userPictureBox1.Size = new System.Drawing.Size(50, 50);
-			this.userPictureBox1.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
-			this.userPictureBox1.Click += new System.EventHandler(this.button1_Click);
+			this.pbxPlay.Location = new System.Drawing.Point(187, 267);
+			this.pbxPlay.Name = "pbxPlay";
+			this.pbxPlay.Size = new System.Drawing.Size(50, 50);
+			this.pbxPlay.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
+			this.pbxPlay.Click += new System.EventHandler(this.pbxPlay_Click);
 			// 
-			// userPictureBox2
+			// pbxExit
 			// 
-			this.userPictureBox2.Location = new System.Drawing.Point(3, 267);
-			this.userPictureBox2.Name = "userPictureBox2";
-			this.userPictureBox2.Size = new System.Drawing.Size(50, 50);
-			this.userPictureBox2.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
-			this.userPictureBox2.Click += new System.EventHandler(this.pbxExit_Click);
+			this.pbxExit.Location = new System.Drawing.Point(3, 267);
+			this.pbxExit.Name = "pbxExit";
+			this.pbxExit.Size = new System.Drawing.Size(50, 50);
+			this.pbxExit.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
+			this.pbxExit.Click += new System.EventHandler(this.pbxExit_Click);
 			// 
 			// SensorDemo
 			// 
@@ -246,8 +246,8 @@ namespace SensorDemoNET35
 			this.AutoScroll = true;
 			this.BackColor = System.Drawing.Color.Black;
 			this.ClientSize = new System.Drawing.Size(240, 320);
-			this.Controls.Add(this.userPictureBox2);
-			this.Controls.Add(this.userPictureBox1);
+			this.Controls.Add(this.pbxExit);
+			this.Controls.Add(this.pbxPlay);
 			this.Controls.Add(this.pbxPower);
 			this.Controls.Add(this.lblOrientation);
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));

@@ -112,8 +112,8 @@ namespace SensorDemoNET35.Tests
                 Assert.NotNull(form.Icon);
                 Assert.Equal("Top", form.Controls["lblOrientation"].Text);
                 Assert.True(SameImage(((PictureBox)form.Controls["pbxPower"]).Image, Resources.saber_off));
-                PictureBox play = (PictureBox)form.Controls["userPictureBox1"];
-                PictureBox exit = (PictureBox)form.Controls["userPictureBox2"];
+                PictureBox play = (PictureBox)form.Controls["pbxPlay"];
+                PictureBox exit = (PictureBox)form.Controls["pbxExit"];
                 Assert.True(SameImage(play.Image, Resources.button_large));
                 Assert.True(SameImage(exit.Image, Resources.button_large));
                 Assert.Equal("Play", play.Text);
@@ -154,9 +154,9 @@ namespace SensorDemoNET35.Tests
             WithForm((form, feed) =>
             {
                 FieldInfo music = typeof(SensorDemo).GetField("music", BindingFlags.NonPublic | BindingFlags.Instance);
-                Click(form.Controls["userPictureBox1"]);
+                Click(form.Controls["pbxPlay"]);
                 Assert.Equal("On", music.GetValue(form).ToString());
-                Click(form.Controls["userPictureBox1"]);
+                Click(form.Controls["pbxPlay"]);
                 Assert.Equal("Off", music.GetValue(form).ToString());
             });
         }
@@ -167,8 +167,8 @@ namespace SensorDemoNET35.Tests
             WithForm((form, feed) =>
             {
                 Click(form.Controls["pbxPower"]);
-                Click(form.Controls["userPictureBox1"]);
-                Click(form.Controls["userPictureBox2"]);
+                Click(form.Controls["pbxPlay"]);
+                Click(form.Controls["pbxExit"]);
                 Assert.True(form.IsDisposed);
             });
         }
@@ -178,8 +178,8 @@ namespace SensorDemoNET35.Tests
         {
             WithForm((form, feed) =>
             {
-                Control play = form.Controls["userPictureBox1"];
-                Control exit = form.Controls["userPictureBox2"];
+                Control play = form.Controls["pbxPlay"];
+                Control exit = form.Controls["pbxExit"];
                 Assert.Equal(Color.White.ToArgb(), Paint(play).GetPixel(25, 25).ToArgb());
                 Assert.Equal(Color.White.ToArgb(), Paint(exit).GetPixel(25, 25).ToArgb());
 
