@@ -67,7 +67,7 @@ namespace SensorDemoNET35
 
 			// Centres the 36-pixel-wide blade strip horizontally: on a 240-wide form, 240/2 - 18 =
 			// 102, which matches the designer position.
-			pbxPower.Location = new Point((int)(this.Width/2-18), 0);
+			pbxPower.Location = new Point(this.Width/2-18, 0);
 			pbxPower.Image = Resources.saber_off;
 
 			pbxPlay.Image = Resources.button_large;
